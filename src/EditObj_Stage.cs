@@ -35,6 +35,12 @@ public class EditObj_Stage : MonoBehaviour
 
     public void ColorUpdate(int _no)
     {
+        tk2dSprite[] sprites = GetComponentsInChildren<tk2dSprite>();
+        for (int ii = 0; ii < sprites.Length; ii++)
+        {
+           if (Check(sprites[ii], _no))
+              sprites[ii].color = WALL_COLOR[_no];
+        }
     }
 
     /// <summary>

@@ -80,6 +80,7 @@ public class StageEdit_ObjManager : MonoBehaviour {
 	}
 
 	public void SetRotNo(int _no, int _rotNo) {
+		mRotNo[_no] = _rotNo;
 	}
 
 	public int GetRotNo(int _no) {

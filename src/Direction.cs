@@ -1,0 +1,8 @@
+/// <summary>
+/// Which way a MovePath starts along its points.
+/// </summary>
+public enum Direction
+{
+	Foward,
+	Back
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A piece part that goes back and forth.
+/// </summary>
+public class PingPongEventObject : StageEventBase
+{
+}
