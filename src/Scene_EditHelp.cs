@@ -25,6 +25,5 @@ public class Scene_EditHelp : MonoBehaviour
 	public void ClickClose()
 	{
 		mHelpPanel.SetActive(false);
-		SingletonCustom<AudioManager>.Instance.SePlay(AudioManager.SE_INDEX.BUTTON_COMMON);
 	}
 }

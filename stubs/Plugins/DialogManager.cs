@@ -1,7 +1,5 @@
 // Stand-in for the native dialog plug-in: there are no system dialogs, so it only keeps the button labels set for
-// them. Engine.Cleared drops the instance.
-using UnityEngine;
-
+// them.
 /// <summary>
 /// The system's native dialogs; the game sets their button labels.
 /// </summary>
@@ -11,11 +9,6 @@ public class DialogManager
 	private string mDecideLabel;
 	private string mCancelLabel;
 	private string mCloseLabel;
-
-	static DialogManager()
-	{
-		Engine.Cleared += () => mInstance = null;
-	}
 
 	public static DialogManager Instance
 	{

@@ -74,6 +74,11 @@ namespace GoogleMobileAds.Api
 			});
 		}
 
+		public bool IsLoaded()
+		{
+			return mLoaded;
+		}
+
 		protected void Opened()
 		{
 			OnAdOpening?.Invoke(this, EventArgs.Empty);
@@ -123,11 +128,6 @@ namespace GoogleMobileAds.Api
 			Load();
 		}
 
-		public bool IsLoaded()
-		{
-			return mLoaded;
-		}
-
 		/// <summary>
 		/// Uses up the ad; on a later frame it opens and the viewer closes it.
 		/// </summary>
@@ -172,11 +172,6 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest _request, string _adUnitId)
 		{
 			Load();
-		}
-
-		public bool IsLoaded()
-		{
-			return mLoaded;
 		}
 
 		/// <summary>

@@ -47,7 +47,6 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			PlayerPrefs.Save();
-			Engine.QuitRequested = true;
 		}
 		public static void OpenURL(string _url) => Console.WriteLine("OpenURL: " + _url);
 		/// <summary>Loads at the end of the frame (at once outside a frame), see Engine.Frame.</summary>
@@ -63,7 +62,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float time { get; internal set; }
 	}
 
 	public static class Debug
@@ -136,7 +134,6 @@ namespace UnityEngine
 			Data.ints.Remove(_key);
 			Data.strings[_key] = _value;
 		}
-		public static bool HasKey(string _key) => Data.ints.ContainsKey(_key) || Data.strings.ContainsKey(_key);
 		public static void Save()
 		{
 			if(!string.IsNullOrEmpty(File)) System.IO.File.WriteAllText(File, JsonSerializer.Serialize(Data));

@@ -38,9 +38,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 		public void PlayDelayed(float _delay) => isPlaying = true;
-		public void PlayOneShot(AudioClip _clip, float _volumeScale = 1)
-		{
-		}
 		public void Stop() => isPlaying = false;
 	}
 

@@ -19,8 +19,6 @@ namespace UnityEngine
 		public static NetworkReachability Reachability;
 		/// <summary>env LANG starting with "ja": Japanese, else English.</summary>
 		public static SystemLanguage Language;
-		/// <summary>Set by Application.Quit.</summary>
-		public static bool QuitRequested { get; internal set; }
 		/// <summary>The live root objects, in order.</summary>
 		public static GameObject[] Roots => sRoots.ToArray();
 
@@ -73,7 +71,6 @@ namespace UnityEngine
 			sFrame++;
 			sInFrame = true;
 			Time.deltaTime = Time.unscaledDeltaTime = _deltaTime;
-			Time.time += _deltaTime;
 			Input.Begin();
 			Action[] posted = sPosted.ToArray();
 			sPosted.Clear();
@@ -120,8 +117,7 @@ namespace UnityEngine
 			PlayerPrefs.Clear();
 			Input.Reset();
 			Application.loadedLevelName = "";
-			QuitRequested = false;
-			Time.deltaTime = Time.unscaledDeltaTime = Time.time = 0;
+			Time.deltaTime = Time.unscaledDeltaTime = 0;
 			ReadSettings();
 			Cleared?.Invoke();
 		}

@@ -12,15 +12,11 @@ namespace UnityEngine
 		public Vector2(float _x, float _y) => (x, y) = (_x, _y);
 		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 one => new Vector2(1, 1);
-		public static Vector2 up => new Vector2(0, 1);
 		public float magnitude => (float)Math.Sqrt(x * x + y * y);
 		public static float Distance(Vector2 _a, Vector2 _b) => (_a - _b).magnitude;
-		public static Vector2 Lerp(Vector2 _a, Vector2 _b, float _t) => _a + (_b - _a) * Mathf.Clamp01(_t);
 		public static Vector2 operator +(Vector2 _a, Vector2 _b) => new Vector2(_a.x + _b.x, _a.y + _b.y);
 		public static Vector2 operator -(Vector2 _a, Vector2 _b) => new Vector2(_a.x - _b.x, _a.y - _b.y);
-		public static Vector2 operator -(Vector2 _a) => new Vector2(-_a.x, -_a.y);
 		public static Vector2 operator *(Vector2 _a, float _d) => new Vector2(_a.x * _d, _a.y * _d);
-		public static Vector2 operator *(float _d, Vector2 _a) => _a * _d;
 		public static Vector2 operator /(Vector2 _a, float _d) => new Vector2(_a.x / _d, _a.y / _d);
 		public static bool operator ==(Vector2 _a, Vector2 _b) => ((Vector3)(_a - _b)).Sq < 1e-10f;
 		public static bool operator !=(Vector2 _a, Vector2 _b) => !(_a == _b);
@@ -38,7 +34,6 @@ namespace UnityEngine
 		public static Vector3 up => new Vector3(0, 1, 0);
 		internal float Sq => x * x + y * y + z * z;
 		public float magnitude => (float)Math.Sqrt(Sq);
-		public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 		public static float Distance(Vector3 _a, Vector3 _b) => (_a - _b).magnitude;
 		public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t) => _a + (_b - _a) * Mathf.Clamp01(_t);
 		public static Vector3 operator +(Vector3 _a, Vector3 _b) => new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z);
@@ -60,7 +55,7 @@ namespace UnityEngine
 
 		public static Quaternion AngleAxis(float _angle, Vector3 _axis)
 		{
-			Vector3 n = _axis.normalized * Mathf.Sin(_angle * Mathf.Deg2Rad * 0.5f);
+			Vector3 n = _axis / _axis.magnitude * Mathf.Sin(_angle * Mathf.Deg2Rad * 0.5f);
 			return new Quaternion(n.x, n.y, n.z, Mathf.Cos(_angle * Mathf.Deg2Rad * 0.5f));
 		}
 		/// <summary>Rotation about z, then about x, then about y (degrees).</summary>
@@ -112,8 +107,6 @@ namespace UnityEngine
 		}
 		public static Color white => new Color(1, 1, 1, 1);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1);
-		public static Color black => new Color(0, 0, 0, 1);
-		public static Color clear => new Color(0, 0, 0, 0);
 		public static Color operator *(Color _a, Color _b) => new Color(_a.r * _b.r, _a.g * _b.g, _a.b * _b.b, _a.a * _b.a);
 		public static Color operator *(Color _a, float _d) => new Color(_a.r * _d, _a.g * _d, _a.b * _d, _a.a * _d);
 		public static bool operator ==(Color _a, Color _b)
@@ -133,10 +126,6 @@ namespace UnityEngine
 		public static float Sin(float _f) => (float)Math.Sin(_f);
 		public static float Cos(float _f) => (float)Math.Cos(_f);
 		public static float Atan2(float _y, float _x) => (float)Math.Atan2(_y, _x);
-		public static float Sqrt(float _f) => (float)Math.Sqrt(_f);
-		public static float Abs(float _f) => Math.Abs(_f);
-		public static float Min(float _a, float _b) => _a < _b ? _a : _b;
-		public static float Max(float _a, float _b) => _a > _b ? _a : _b;
 		public static float Clamp(float _v, float _min, float _max) => _v < _min ? _min : _v > _max ? _max : _v;
 		public static float Clamp01(float _v) => Clamp(_v, 0, 1);
 		public static float Repeat(float _t, float _length) => Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0, _length);
@@ -146,7 +135,6 @@ namespace UnityEngine
 			return _length - Math.Abs(_t - _length);
 		}
 		public static int RoundToInt(float _f) => (int)Math.Round(_f);
-		public static int FloorToInt(float _f) => (int)Math.Floor(_f);
 	}
 
 	/// <summary>An axis-aligned box.</summary>
