@@ -128,7 +128,7 @@ namespace UnityEngine
 		public static float Atan2(float _y, float _x) => (float)Math.Atan2(_y, _x);
 		public static float Clamp(float _v, float _min, float _max) => _v < _min ? _min : _v > _max ? _max : _v;
 		public static float Clamp01(float _v) => Clamp(_v, 0, 1);
-		public static float Repeat(float _t, float _length) => Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0, _length);
+		private static float Repeat(float _t, float _length) => Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0, _length);
 		public static float PingPong(float _t, float _length)
 		{
 			_t = Repeat(_t, _length * 2);
@@ -144,6 +144,5 @@ namespace UnityEngine
 		public Bounds(Vector3 _center, Vector3 _size) => (center, size) = (_center, _size);
 		public Vector3 min => center - size * 0.5f;
 		public Vector3 max => center + size * 0.5f;
-		public bool Contains(Vector3 _p) => _p.x >= min.x && _p.x <= max.x && _p.y >= min.y && _p.y <= max.y && _p.z >= min.z && _p.z <= max.z;
 	}
 }

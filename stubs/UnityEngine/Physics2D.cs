@@ -22,11 +22,6 @@ namespace UnityEngine
 			get => transform.position;
 			set => transform.position = new Vector3(value.x, value.y, transform.position.z);
 		}
-		public float rotation
-		{
-			get => transform.eulerAngles.z;
-			set => MoveRotation(value);
-		}
 		public void MoveRotation(float _angle) => transform.rotation = Quaternion.Euler(0, 0, _angle);
 		public void AddForce(Vector2 _force, ForceMode2D _mode = ForceMode2D.Force) =>
 			velocity += _force / mass * (_mode == ForceMode2D.Impulse ? 1 : Time.deltaTime);
@@ -35,7 +30,6 @@ namespace UnityEngine
 	/// <summary>A 2D shape on its object's transform.</summary>
 	public abstract class Collider2D : Behaviour
 	{
-		public bool isTrigger;
 		/// <summary>World axis-aligned box around the shape.</summary>
 		public abstract Bounds bounds { get; }
 		public abstract bool OverlapPoint(Vector2 _point);
@@ -44,11 +38,6 @@ namespace UnityEngine
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 size = Vector2.one, center;
-		public Vector2 offset
-		{
-			get => center;
-			set => center = value;
-		}
 		public override Bounds bounds
 		{
 			get
