@@ -6,6 +6,7 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 using TapjoyUnity;
+using GoogleMobileAds.Api;
 
 /// <summary>
 /// The engine's part: starts the game in a scene and turns typed lines into the input, contacts and
@@ -15,8 +16,8 @@ public static class Host
 {
 	public const float FRAME_TIME = 1.0f / 30.0f;
 	private const string USAGE = "lines: tap <button> | down|move|up <x> <y> | key escape | type <slot 1-4> <text> | " +
-		"contact <object> <seconds> [<x> <y>] [<other object>] | wait <seconds> | send <object> <method> [<arg>] | " +
-		"velocity <object> <vx> <vy> | network on|off | pause on|off | print | quit";
+		"contact <object> <seconds> [<x> <y>] [<other object>] | wait <seconds> | send <object> <method> [<arg> ...] | " +
+		"velocity <object> <vx> <vy> | video watched|skipped | network on|off | pause on|off | print | quit";
 
 	/// <summary>Named buttons: the button object, and the object and method its tap sends to.</summary>
 	private static Dictionary<string, (GameObject button, GameObject target, string method)> mButtons =
@@ -27,9 +28,15 @@ public static class Host
 		mButtons[_name] = (_button, _target, _method);
 	}
 
+	/// <summary>
+	/// Forgets the buttons of destroyed objects (an unloaded scene's); those kept across scenes stay.
+	/// </summary>
 	public static void ClearButtons()
 	{
-		mButtons.Clear();
+		foreach(string name in mButtons.Keys.Where(_n => !mButtons[_n].button).ToList())
+		{
+			mButtons.Remove(name);
+		}
 	}
 
 	/// <summary>
@@ -51,7 +58,7 @@ public static class Host
 
 	public static void Frames(int _num)
 	{
-		for(int ii = 0;ii < _num;ii++)
+		for(int ii = 0;ii < _num && !Engine.Quitting;ii++)
 		{
 			Engine.Frame(FRAME_TIME);
 		}
@@ -68,7 +75,16 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Does one typed line; false on quit.
+	/// A typed word as a method's argument: a whole number, true or false, a number, else the text.
+	/// </summary>
+	private static object Arg(string _word)
+	{
+		return int.TryParse(_word, out int i) ? i : bool.TryParse(_word, out bool f) ? f :
+			float.TryParse(_word, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : _word;
+	}
+
+	/// <summary>
+	/// Does one typed line; false on quit, or once the game has quit.
 	/// </summary>
 	public static bool Run(string _line)
 	{
@@ -123,28 +139,31 @@ public static class Host
 				break;
 			case "contact":
 				Contact(w);
-				return true;
+				return !Engine.Quitting;
 			case "wait":
 				Frames(FrameNum(w[1]));
-				return true;
+				return !Engine.Quitting;
 			case "send":
 				GameObject obj = Find(w[1]);
-				object arg = w.Length < 4 ? null : int.TryParse(w[3], out int i) ? i : bool.TryParse(w[3], out bool f) ? f :
-					float.Parse(w[3], CultureInfo.InvariantCulture);
+				string method = w[2];
+				object[] args = w.Skip(3).Select(Arg).ToArray();
 				Engine.Post(() =>
 				{
-					if(arg == null)
+					if(!Engine.Send(obj, method, args))
 					{
-						obj.SendMessage(w[2]);
-					}
-					else
-					{
-						obj.SendMessage(w[2], arg);
+						Console.WriteLine("(" + w[1] + " has no method " + method + ")");
 					}
 				});
 				break;
 			case "velocity":
-				Find(w[1]).GetComponent<Rigidbody2D>().velocity = Point(w[2], w[3]);
+				(Find(w[1]).GetComponent<Rigidbody2D>() ?? throw new KeyNotFoundException(w[1] + " has no body")).velocity = Point(w[2], w[3]);
+				break;
+			case "video":
+				if(!RewardBasedVideoAd.Instance.Close(w[1] == "watched"))
+				{
+					Console.WriteLine("(no video is shown)");
+					return true;
+				}
 				break;
 			case "network":
 				Engine.Reachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -164,7 +183,7 @@ public static class Host
 			return true;
 		}
 		Step();
-		return true;
+		return !Engine.Quitting;
 	}
 
 	/// <summary>
@@ -190,8 +209,8 @@ public static class Host
 		GameObject piece = Find(_w[1]);
 		bool point = _w.Length > 4 && float.TryParse(_w[3], NumberStyles.Float, CultureInfo.InvariantCulture, out _);
 		GameObject other = Find(_w.Length > (point ? 5 : 3) ? _w[_w.Length - 1] : "Ball");
-		Collider2D pieceCol = piece.GetComponent<Collider2D>();
-		Collider2D otherCol = other.GetComponent<Collider2D>();
+		Collider2D pieceCol = piece.GetComponent<Collider2D>() ?? throw new KeyNotFoundException(_w[1] + " has no collider");
+		Collider2D otherCol = other.GetComponent<Collider2D>() ?? throw new KeyNotFoundException(other.name + " has no collider");
 		int num = FrameNum(_w[2]);
 		for(int ii = 0;ii <= num;ii++)
 		{

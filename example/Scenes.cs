@@ -92,6 +92,13 @@ public static class Scenes
 		AdManager ad = new GameObject("AdManager").AddComponent<AdManager>();
 		ad.INST_LOAD_SKIP_NUM = ad.INST_CLEAR_SKIP_NUM = ad.INST_GAMEOVER_SKIP_NUM = ad.INST_EDIT_CLEAR_SKIP_NUM = ad.INST_EDIT_GAMEOVER_SKIP_NUM = 2;
 		ad.ADMOB_APP_ID_IOS = ad.ADMOB_BANNER_ID_IOS = ad.ADMOB_INST_ID_IOS = ad.ADMOB_VIDEO_ID_IOS = "";
+		ad.mDialogBack = Make("AdDialogBack", ad.transform, 320, 568);
+		Sprite(ad.mDialogBack, 0).color = new Color(0, 0, 0, 0.5f);
+		ad.mDialogObj = Make("AdDialog", ad.transform, 320, 568);
+		Label("AdDialogText", ad.mDialogObj.transform, 0, 50, "No video can be played now.");
+		Button("ad_dialog", ad.mDialogObj.transform, 0, -100, ad.gameObject, "ClickDialog");
+		ad.mDialogBack.SetActive(false);
+		ad.mDialogObj.SetActive(false);
 	}
 
 	/// <summary>
@@ -109,7 +116,8 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The paged select screen of the player's stages: four slots, page buttons, return, help and dialog.
+	/// The paged select screen of the player's stages: title bar and footer (coloured by language), four slots,
+	/// page buttons, return, help (its frame fitted by IponeX_Fix) and dialog.
 	/// </summary>
 	public static void BuildEditSelect()
 	{
@@ -117,6 +125,11 @@ public static class Scenes
 		StageEdit_ObjList list = Prefabs.Build();
 		GameObject scene = new GameObject("EditSelect");
 		Scene_EditSelect select = scene.AddComponent<Scene_EditSelect>();
+		GameObject title = Make("TitleBar", scene.transform, 320, 1090), footer = Make("Footer", scene.transform, 320, 40);
+		Sprite(title, 50);
+		Sprite(footer, 51).color = Color.gray;
+		title.AddComponent<Edit_ColorLocalize>();
+		footer.AddComponent<Edit_ColorLocalize>();
 		var slots = new EditSelect_Stage[4];
 		for(int ii = 0;ii < slots.Length;ii++)
 		{
@@ -131,6 +144,12 @@ public static class Scenes
 
 		GameObject help = new GameObject("Help");
 		GameObject panel = Make("HelpPanel", help.transform, 320, 568);
+		GameObject helpFrame = Make("HelpFrame", panel.transform, 0, 0);
+		tk2dSlicedSprite sliced = helpFrame.AddComponent<tk2dSlicedSprite>();
+		sliced.dimensions = new Vector2(600, 900);
+		IponeX_Fix fix = helpFrame.AddComponent<IponeX_Fix>();
+		Engine.SetField(fix, "SetY", -20f);
+		Engine.SetField(fix, "mFixslicedSprite", sliced);
 		Label("HelpText", panel.transform, 0, 100, "Tap a slot to make your own stage.");
 		Button("help_close", panel.transform, 0, -300, help, "ClickClose");
 		panel.SetActive(false);
@@ -240,8 +259,9 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The play scene: stage manager, box manager, background, and the edit-stage manager with its
-	/// anchors, the stage body (top-left cell at (64, 920)) and its two weight colliders.
+	/// The play scene: stage manager, box manager, background, the heart heal effect, and the edit-stage
+	/// manager with its anchors, the stage body (top-left cell at (64, 920)) with its wall and its two
+	/// weight colliders.
 	/// </summary>
 	public static void BuildChallenge()
 	{
@@ -256,6 +276,7 @@ public static class Scenes
 		GameObject anchor = Make("CreateAnchor", go.transform, 320, 568);
 		GameObject body = Make("Stage", anchor.transform, 0, 0);
 		body.AddComponent<Rigidbody2D>().isKinematic = true;
+		Sprite(Make("Wall", body.transform, 0, 0), 2);
 		Engine.SetField(manager, "m_BoxManager", box);
 		Engine.SetField(manager, "GRID_SIZE", StageEdit_Stage.GRID_SIZE);
 		Engine.SetField(manager, "mCreatePos", Make("CreatePos", body.transform, -256, 352));
@@ -266,5 +287,13 @@ public static class Scenes
 		Engine.SetField(manager, "mWeightCollider", new[] { Box(Make("Weight0", body.transform, -200, -400), 16, 16),
 			Box(Make("Weight1", body.transform, 200, -400), 16, 16) });
 		Engine.SetField(manager, "mShareStageCreateAnchor", Make("ShareAnchor", go.transform, 0, 0));
+
+		HeartHealEffect heal = Make("HeartHeal", null, 320, 300).AddComponent<HeartHealEffect>();
+		Engine.SetField(heal, "mHealEffectPref", Make("HealParticle", list.transform, 0, 0).AddComponent<ParticleSystem>());
+		Engine.SetField(heal, "mHealEffectAnchor", Make("HealAnchor", heal.transform, 0, 0).transform);
+		Engine.SetField(heal, "mWaveEffect", Make("Wave", heal.transform, 0, 0).AddComponent<ParticleSystem>());
+		Engine.SetField(heal, "mMoveLength", 100f);
+		Engine.SetField(heal, "mRotSpeed", 90f);
+		Engine.SetField(heal, "PLAY_TIME", 1f);
 	}
 }

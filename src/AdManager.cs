@@ -715,15 +715,20 @@ public class AdManager : MonoBehaviour
 	/// </summary>
 	public void ShowDialog()
 	{
+		mDialogObj.SetActive (true);
+		mDialogBack.SetActive (true);
 	}
 
 	public void ClickDialog()
 	{
+		StartCoroutine (_DialogClose ());
 	}
 
 	private IEnumerator _DialogClose()
 	{
 		yield return new WaitForSeconds (0.5f);
+		mDialogObj.SetActive (false);
+		mDialogBack.SetActive (false);
 	}
 	#endregion
 	#endregion
@@ -1307,6 +1312,7 @@ public class AdManager : MonoBehaviour
 	#region 評価
 	public void ShowReviewDialog()
 	{
+		ShowReview ();
 	}
 
 
@@ -1330,6 +1336,7 @@ public class AdManager : MonoBehaviour
 		{
 			DialogManager.Instance.SetLabel ("今すぐ評価！", "評価しない", "Close");
 		}
+		DialogManager.Instance.ShowDialog (text);
 	}
 	#endregion
 

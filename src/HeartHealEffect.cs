@@ -111,7 +111,7 @@ public class HeartHealEffect : MonoBehaviour {
 	void Update()
     {
 
-      if(mPauseFlg) return;
+      if(mPauseFlg || mMoveVec == null) return;
 
       // Uses unscaled time, so the effect still runs when timeScale is zero.
       mPlayTime += Time.unscaledDeltaTime;

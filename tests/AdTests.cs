@@ -1,12 +1,11 @@
 using System;
 using System.Text.RegularExpressions;
-using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// AdManager on the ad stand-ins: start-up and banner, interstitial skip counts, switching ads off and
-/// on, rectangle flags, the rewarded video and the share addresses.
+/// on, rectangle flags, the rewarded video, the no-video and review dialogs, sharing and quitting.
 /// </summary>
 public class AdTests : GameTest
 {
@@ -103,33 +102,66 @@ public class AdTests : GameTest
 	public void RewardedVideoGivesPointsOnlyWhenWatched()
 	{
 		Start("EDIT_MODE");
-		AdManager ad = AdManager.Instance;
 		AudioSource bgm = Host.Find("Bgm").GetComponent<AudioSource>();
-		ad.PlayAdmobRewardedVideo();
-		Host.Frames(1);
+		Run("send AdManager PlayAdmobRewardedVideo", "wait 0.03");
 		Assert.Equal(0, bgm.volume);
-		RewardBasedVideoAd.Instance.Close(true);
-		Host.Frames(2);
+		Run("video watched", "wait 0.03");
 		Assert.Equal(AdManager.POINT_VIDEO_AD, GameSaveData.GetGamePoint());
 		Assert.Equal(1, PlayerPrefs.GetInt("MOVIE_AD_FLG"));
 		Assert.Equal(1, bgm.volume);
-		Assert.True(ad.IsCanPlayAdmobRewardedVideo());
-		ad.PlayAdmobRewardedVideo();
-		Host.Frames(1);
-		RewardBasedVideoAd.Instance.Close(false);
-		Host.Frames(2);
+		Assert.Contains("(no video is shown)", Output(() => Run("video watched", "wait 0.03")));
+		Run("send AdManager PlayAdmobRewardedVideo", "wait 0.03", "video skipped", "wait 0.03");
 		Assert.Equal(AdManager.POINT_VIDEO_AD, GameSaveData.GetGamePoint());
 	}
 
 	[Fact]
-	public void ShareOpensLineAndTwitterWithTheEscapedText()
+	public void NoVideoDialogShowsUntilItsButtonAndWaitCloseIt()
+	{
+		mNetwork = "off";
+		Start("EDIT_MODE");
+		Transform ad = Host.Find("AdManager").transform;
+		Run("send AdManager PlayVideoAd");
+		Assert.True(Child(ad, "AdDialog").activeSelf && Child(ad, "AdDialogBack").activeSelf);
+		Run("tap ad_dialog", "wait 0.3");
+		Assert.True(Child(ad, "AdDialog").activeSelf);
+		Run("wait 0.3");
+		Assert.False(Child(ad, "AdDialog").activeSelf || Child(ad, "AdDialogBack").activeSelf);
+	}
+
+	[Fact]
+	public void ReviewDialogShowsItsTextWithTheLanguagesLabels()
+	{
+		Start("EDIT_MODE");
+		string output = Output(() => Run("send AdManager ShowReviewDialog"));
+		Assert.Contains("rate the app", output);
+		Assert.Contains("[Rate Now | No, Thanks | Close]", output);
+		mLang = "ja_JP.UTF-8";
+		Start("EDIT_MODE");
+		Assert.Contains("[今すぐ評価！ | 評価しない | Close]", Output(() => Run("send AdManager ShowReviewDialog")));
+	}
+
+	[Fact]
+	public void ExitGameSavesAndEndsAfterItsFrame()
+	{
+		Start("EDIT_SELECT", ("EDIT_STAGE_OPEN", 1));
+		PlayerPrefs.SetInt("Unsaved", 1);
+		Assert.True(Host.Run("send AdManager ExitGame"));
+		Assert.False(Host.Run("wait 1"));
+		Host.Start("EDIT_SELECT");
+		Assert.Equal(1, PlayerPrefs.GetInt("Unsaved"));
+	}
+
+	[Fact]
+	public void ShareSendsTheTextsGivenAndEscapesThemForLineAndTwitter()
 	{
 		Start("EDIT_MODE");
 		string output = Output(() =>
 		{
 			AdManager.Instance.ShowShareLine("あ b&c");
 			AdManager.Instance.ShowShareTwitter("x y");
+			Run("send AdManager ShowShare Title Text");
 		});
+		Assert.Contains("Share: Title | Text | ", output);
 		Assert.Contains("OpenURL: http://line.naver.jp/R/msg/text/?%E3%81%82+b%26c" + Environment.NewLine, output, StringComparison.OrdinalIgnoreCase);
 		Assert.Contains("OpenURL: http://twitter.com/intent/tweet?text=x+y+%23", output);
 	}

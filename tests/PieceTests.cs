@@ -70,13 +70,14 @@ public class PieceTests : GameTest
 		Start("CHALLENGE", ("EDIT_STAGE_DATA_0", SAMPLE));
 		GameObject bar = Host.Find("FallBar");
 		Run("contact FallBar 1.5 LightBall", "contact FallBar 0.5");
-		Assert.Null(bar.GetComponent<Rigidbody2D>());
+		Assert.Contains("(FallBar has no body)", Output(() => Assert.True(Host.Run("velocity FallBar 0 -3000"))));
 		Run("contact FallBar 0.7");
 		Assert.Equal(22, bar.layer);
 		Assert.Equal(98, bar.GetComponent<Rigidbody2D>().gravityScale);
 		Assert.Equal(62, bar.GetComponent<BoxCollider2D>().size.x, 3);
-		bar.transform.position = new Vector3(64, -600, 0);
-		Run("wait 0.1");
+		Run("velocity FallBar 0 -3000", "wait 0.1");
+		Assert.True(bar);
+		Run("wait 0.3");
 		Assert.False(bar);
 	}
 
@@ -154,8 +155,7 @@ public class PieceTests : GameTest
 	{
 		Start("CHALLENGE", ("EDIT_STAGE_DATA_0", SAMPLE));
 		Assert.True(Host.Find("SwitchEffect").GetComponent<ParticleSystem>().startColor == StageEditDataManager.EFFECT_COLOR[1]);
-		GameObject wall = Scenes.Make("Wall", Host.Find("Stage").transform, 0, 0), grey = Scenes.Make("Wall", wall.transform, 0, 0);
-		Scenes.Sprite(wall, 2);
+		GameObject wall = Host.Find("Wall"), grey = Scenes.Make("Grey", wall.transform, 0, 0);
 		Scenes.Sprite(grey, 2).color = Color.gray;
 		Run("send Stage ColorUpdate 2");
 		Assert.True(wall.GetComponent<tk2dSprite>().color == new Color(24 / 255f, 1, 245 / 255f, 1));

@@ -1,7 +1,9 @@
-// Stand-in for the native dialog plug-in: there are no system dialogs, so it only keeps the button labels set for
-// them.
+// Stand-in for the native dialog plug-in: there are no system dialogs, so it keeps the button labels set for them
+// and prints a shown dialog's text with them.
+using UnityEngine;
+
 /// <summary>
-/// The system's native dialogs; the game sets their button labels.
+/// The system's native dialogs; the game sets their button labels and shows them with a text.
 /// </summary>
 public class DialogManager
 {
@@ -23,5 +25,10 @@ public class DialogManager
 		mDecideLabel = _decide;
 		mCancelLabel = _cancel;
 		mCloseLabel = _close;
+	}
+
+	public void ShowDialog(string _text)
+	{
+		Debug.Log("Dialog: " + _text + " [" + mDecideLabel + " | " + mCancelLabel + " | " + mCloseLabel + "]");
 	}
 }

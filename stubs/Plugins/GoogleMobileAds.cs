@@ -155,6 +155,7 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdStarted;
 		public event EventHandler<Reward> OnAdRewarded;
 		private static RewardBasedVideoAd mInstance;
+		private bool mShowing;
 
 		static RewardBasedVideoAd()
 		{
@@ -180,6 +181,7 @@ namespace GoogleMobileAds.Api
 		public void Show()
 		{
 			mLoaded = false;
+			mShowing = true;
 			Engine.Post(() =>
 			{
 				Opened();
@@ -188,11 +190,16 @@ namespace GoogleMobileAds.Api
 		}
 
 		/// <summary>
-		/// Host side: the viewer closes the video; on a later frame OnAdRewarded (when watched to the end), then
-		/// OnAdClosed.
+		/// Host side: the viewer closes the shown video; on a later frame OnAdRewarded (when watched to the end), then
+		/// OnAdClosed. False when no video is shown.
 		/// </summary>
-		public void Close(bool _watched)
+		public bool Close(bool _watched)
 		{
+			if (!mShowing)
+			{
+				return false;
+			}
+			mShowing = false;
 			Engine.Post(() =>
 			{
 				if (_watched)
@@ -201,6 +208,7 @@ namespace GoogleMobileAds.Api
 				}
 				Closed();
 			});
+			return true;
 		}
 	}
 }

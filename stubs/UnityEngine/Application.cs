@@ -44,9 +44,11 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static NetworkReachability internetReachability => Engine.Reachability;
 		public static SystemLanguage systemLanguage => Engine.Language;
+		/// <summary>Saves PlayerPrefs; the host ends after this frame.</summary>
 		public static void Quit()
 		{
 			PlayerPrefs.Save();
+			Engine.Quitting = true;
 		}
 		public static void OpenURL(string _url) => Console.WriteLine("OpenURL: " + _url);
 		/// <summary>Loads at the end of the frame (at once outside a frame), see Engine.Frame.</summary>

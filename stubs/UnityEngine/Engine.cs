@@ -19,6 +19,8 @@ namespace UnityEngine
 		public static NetworkReachability Reachability;
 		/// <summary>env LANG starting with "ja": Japanese, else English.</summary>
 		public static SystemLanguage Language;
+		/// <summary>Set by Application.Quit: the host ends after the frame that asked for it.</summary>
+		public static bool Quitting;
 		/// <summary>The live root objects, in order.</summary>
 		public static GameObject[] Roots => sRoots.ToArray();
 
@@ -63,8 +65,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// One frame: posted actions, Start, FixedUpdate, Update, coroutines, Invoke timers, Destroy requests,
-		/// then a pending level load.
+		/// One frame: posted actions, Start, each active body moved by its velocity, FixedUpdate, Update, coroutines,
+		/// Invoke timers, Destroy requests, then a pending level load.
 		/// </summary>
 		public static void Frame(float _deltaTime)
 		{
@@ -82,6 +84,10 @@ namespace UnityEngine
 					m.mStarted = true;
 					Call(m, "Start", null);
 				}
+			}
+			foreach(Rigidbody2D b in sAll.OfType<Rigidbody2D>().ToList())
+			{
+				if(b.mState == 0 && b.gameObject.activeInHierarchy) b.position += b.velocity * _deltaTime;
 			}
 			Each("FixedUpdate");
 			Each("Update");
@@ -114,6 +120,7 @@ namespace UnityEngine
 			sPosted.Clear();
 			sHeld.Clear();
 			sLoad = null;
+			Quitting = false;
 			PlayerPrefs.Clear();
 			Input.Reset();
 			Application.loadedLevelName = "";
@@ -217,12 +224,26 @@ namespace UnityEngine
 			sRoots.Remove(go);
 		}
 
-		/// <summary>Calls the named method (private too, base classes too) if the target has it; one argument if given.</summary>
-		internal static void Call(object _target, string _method, object[] _args)
+		/// <summary>
+		/// Host side: calls the named method on every MonoBehaviour of the object, as SendMessage does, with any
+		/// number of arguments, the missing optional ones taking their defaults; false when none has it.
+		/// </summary>
+		public static bool Send(GameObject _obj, string _method, object[] _args)
+		{
+			bool found = false;
+			foreach(MonoBehaviour m in _obj.mComponents.OfType<MonoBehaviour>().ToArray()) found |= Call(m, _method, _args);
+			return found;
+		}
+
+		/// <summary>Calls the named method (private too, base classes too) if the target has it; one taking none if not.</summary>
+		internal static bool Call(object _target, string _method, object[] _args)
 		{
 			int n = _args?.Length ?? 0;
 			MethodInfo mi = Find(_target.GetType(), _method, n) ?? (n == 1 ? Find(_target.GetType(), _method, 0) : null);
-			if(mi != null) Guard(() => mi.Invoke(_target, BindingFlags.DoNotWrapExceptions, null, mi.GetParameters().Length == 0 ? null : _args, null));
+			if(mi == null) return false;
+			object[] args = mi.GetParameters().Select((_p, _i) => _i < n ? _args[_i] : _p.DefaultValue).ToArray();
+			Guard(() => mi.Invoke(_target, BindingFlags.DoNotWrapExceptions, null, args.Length == 0 ? null : args, null));
+			return true;
 		}
 		private static MethodInfo Find(Type _type, string _method, int _args)
 		{
@@ -230,7 +251,7 @@ namespace UnityEngine
 			for(Type t = _type; t != null && mi == null; t = t.BaseType)
 			{
 				mi = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-					.FirstOrDefault(m => m.Name == _method && m.GetParameters().Length == _args);
+					.FirstOrDefault(m => m.Name == _method && m.GetParameters().Length >= _args && m.GetParameters().Count(p => !p.IsOptional) <= _args);
 			}
 			return sMethods[(_type, _method, _args)] = mi;
 		}

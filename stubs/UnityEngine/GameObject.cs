@@ -53,10 +53,7 @@ namespace UnityEngine
 		/// <summary>Calls the named method (private too) on every MonoBehaviour here; nothing when none has it.</summary>
 		public void SendMessage(string _method) => Send(_method, null);
 		public void SendMessage(string _method, object _arg) => Send(_method, new[] { _arg });
-		private void Send(string _method, object[] _args)
-		{
-			foreach(MonoBehaviour m in mComponents.OfType<MonoBehaviour>().ToArray()) Engine.Call(m, _method, _args);
-		}
+		private void Send(string _method, object[] _args) => Engine.Send(this, _method, _args);
 
 		internal void Add(Component _c)
 		{

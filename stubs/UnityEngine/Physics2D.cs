@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (no rendering, no physics simulation), written for this game's scripts:
-// 2D bodies and colliders hold their values and answer geometric questions; nothing moves by itself.
+// 2D bodies and colliders hold their values and answer geometric questions; each frame a body moves by its velocity
+// (no gravity, no collisions).
 // Contacts are delivered by the host with SendMessage("OnCollisionEnter2D", new Collision2D(...)) etc.
 using System;
 
@@ -11,7 +12,7 @@ namespace UnityEngine
 		Impulse
 	}
 
-	/// <summary>A 2D body: its velocity is kept, forces change it; its position and angle are its transform's.</summary>
+	/// <summary>A 2D body: its velocity moves it each frame, forces change it; its position and angle are its transform's.</summary>
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
