@@ -130,9 +130,24 @@ public static class Host
 					throw new KeyNotFoundException("no slot " + w[1]);
 				}
 				string text = _line.Substring(_line.IndexOf(w[1]) + w[1].Length).Trim();
+				// As an input field does: the text is selected whole on focus, so the first character replaces
+				// it; each character goes in at the caret, a frame apart.
+				for(int ii = 0;ii < text.Length;ii++)
+				{
+					string c = text.Substring(ii, 1);
+					bool first = ii == 0;
+					Engine.Post(() =>
+					{
+						InputField input = Scenes.mSlotInput[no];
+						int caret = first ? 0 : Math.Min(input.caretPosition, input.text.Length);
+						input.text = (first ? "" : input.text).Insert(caret, c);
+						input.caretPosition = caret + 1;
+						Scenes.mSlotText[no].text = input.text;
+					});
+					Step();
+				}
 				Engine.Post(() =>
 				{
-					Scenes.mSlotInput[no].text = text;
 					Scenes.mSlotCheck[no].Check();
 					Scenes.mSlotText[no].text = Scenes.mSlotInput[no].text;
 				});

@@ -265,10 +265,6 @@ public class AdManager : MonoBehaviour
 
 			#endregion
 
-			Tapjoy.OnConnectSuccess += HandleConnectSuccess;
-
-			Tapjoy.OnConnectFailure += HandleConnectFailure;
-
 			TJPlacement.OnRequestSuccess += HandlePlacementRequestSuccess;
 
 			TJPlacement.OnRequestFailure += HandlePlacementRequestFailure;
@@ -427,8 +423,6 @@ public class AdManager : MonoBehaviour
 	/// </summary>
 	public void NotAvailableAd()
 	{
-		// These calls pass false, and ShowBanner returns at once for false, so only the Destroy
-		// calls below remove the AdMob ads.
 		ShowBanner(BANNER_POS.TOP, false);
 		ShowBanner(BANNER_POS.BOTTOM, false);
 
@@ -436,10 +430,13 @@ public class AdManager : MonoBehaviour
 		if (adMobBannerView != null)
 		{
 			adMobBannerView.Destroy ();
+			adMobBannerView = null;
+			isShowAdMobBannerView = false;
 		}
 		if (adMobInterstitialAd != null)
 		{
 			adMobInterstitialAd.Destroy ();
+			adMobInterstitialAd = null;
 		}
 	}
 
@@ -466,12 +463,6 @@ public class AdManager : MonoBehaviour
 	/// <param name="_flg"></param>
 	public void ShowBanner(BANNER_POS _pos, bool _flg)
 	{
-		// A false request returns here, so the hide branch further down never runs from this
-		// method.
-		if(!_flg)
-		{
-			return;
-		}
 		if (IsAvailableAd() && gsAvailablAdFlg) {
 
 			if (_flg)
@@ -821,9 +812,9 @@ public class AdManager : MonoBehaviour
 		Debug.Log ("C#: HandlePlacementRequestFailure");
 		Debug.Log ("C#: Request for " + placement.GetName () + " has failed because: " + error);
 
-		if (placement.IsContentAvailable () && placement.GetName () == TAPJOY_PLACEMENT_NAME)
+		if (placement.GetName () == TAPJOY_PLACEMENT_NAME)
 		{
-			Debug.Log ("C#: Content available for " + placement.GetName ());
+			Debug.Log ("C#: Request again for " + placement.GetName ());
 			mTapjoyDirectPlay.RequestContent ();
 			mTapjoyDirectPlayReady	= false;
 		}

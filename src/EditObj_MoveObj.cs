@@ -93,13 +93,13 @@ public class EditObj_MoveObj : PingPongEventObject
 
     void Move()
     {
+        prevPosition = target.position;
+
         //isStop
         if (isStop) return;
 
         // フラグが立って入れば何もしない
         if (SleepOnAwake) return;
-
-        prevPosition = target.position;
 
         countTime += Time.deltaTime;
 

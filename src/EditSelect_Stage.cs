@@ -51,8 +51,8 @@ public class EditSelect_Stage : MonoBehaviour
 			{
 				StageEditDataManager.SetEditStageNameBackUp(mStageNo,mStageNameInput.text);
 				StageEditDataManager.SetSameUploadStage(mStageNo,false);
-				// Resets the caret after each edit so the start of the name stays in view.
-				mInputField.caretPosition = 0;
+				// Puts the caret after the name after each edit, so typing goes on at its end.
+				mInputField.caretPosition = mInputField.text.Length;
 				DontUpload();
 			}
 			mStageName.text = mStageNameInput.text;

@@ -57,10 +57,17 @@ public class HeartHealEffect : MonoBehaviour {
     private	bool mPauseFlg;
 
     /// <summary>
-    /// Rebuilds the arrays and creates new particle copies on every Play.
+    /// Rebuilds the arrays and creates new particle copies on every Play, destroying the previous ones.
     /// </summary>
     private void Init()
     {
+        if (mHealEffect != null)
+        {
+            for (int i = 0; i < mHealEffect.Length; i++)
+            {
+                Destroy(mHealEffect[i].gameObject);
+            }
+        }
         mMoveVec = new Vector3[HEAL_EFFECT_NUM];
         mHealEffect = new ParticleSystem[HEAL_EFFECT_NUM];
 

@@ -27,6 +27,10 @@ public class AdTests : GameTest
 		Assert.True(AdManager.IsAvailablAdFlg && AdManager.Instance.IsCanPlayVideoAd());
 		AdManager ad = AdManager.Instance;
 		Assert.Equal(0, Count(Output(() => ad.ShowBanner(AdManager.BANNER_POS.BOTTOM, true)), "Banner"));
+		Assert.Equal(1, Count(Output(() => ad.ShowBanner(AdManager.BANNER_POS.BOTTOM, false)), "Banner ad hidden"));
+		// A failed connection is tried again once a frame.
+		Assert.Equal(4, Count(Output(() => Run("network off", "send AdManager HandleConnectFailure", "wait 0.1")), "Connect Failure"));
+		Run("network on");
 		GameObject other = new GameObject("Another");
 		other.AddComponent<AdManager>();
 		Run("wait 0.1");
@@ -112,6 +116,9 @@ public class AdTests : GameTest
 		Assert.Contains("(no video is shown)", Output(() => Run("video watched", "wait 0.03")));
 		Run("send AdManager PlayAdmobRewardedVideo", "wait 0.03", "video skipped", "wait 0.03");
 		Assert.Equal(AdManager.POINT_VIDEO_AD, GameSaveData.GetGamePoint());
+		// A video's request that fails offline is made again until it is ready once more.
+		Run("network off", "send AdManager PlayVideoAd", "wait 0.1", "network on", "wait 0.1");
+		Assert.True(AdManager.Instance.IsCanPlayTapjoyRewardedVideo());
 	}
 
 	[Fact]

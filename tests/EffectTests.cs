@@ -39,7 +39,7 @@ public class EffectTests : GameTest
 
 		Run("send HeartHeal Play false", "wait 0.5");
 		Assert.True(Host.Find("Wave").GetComponent<ParticleSystem>().isPlaying);
-		Assert.Equal(100 * 16 / 30f, anchor.GetChild(5).localPosition.y, 2);
+		Assert.Equal(100 * 16 / 30f, anchor.GetChild(0).localPosition.y, 2);
 	}
 
 	[Fact]

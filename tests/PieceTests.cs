@@ -94,6 +94,12 @@ public class PieceTests : GameTest
 		float back = move.position.x;
 		Run("wait 0.1");
 		Assert.True(back < 512 && move.position.x < back);
+		// Stopped, it no longer carries the ball.
+		Object.FindObjectOfType<EditObj_MoveObj>().isStop = true;
+		Run("wait 0.1");
+		float stopX = ball.position.x;
+		Run("contact MoveObj 0.2");
+		Assert.Equal(stopX, ball.position.x, 2);
 	}
 
 	[Fact]
