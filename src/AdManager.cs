@@ -34,7 +34,7 @@ public class AdManager : MonoBehaviour
 	private bool mTapjoyGetPointReady;
 	private bool mTapjoyVideoComplete;
 	private TapjoyCallMethod mTapjoyCallMethod;
-	private bool mTaojoyRewardPointRequestWait;
+	private bool mTapjoyRewardPointRequestWait;
 	private string TAPJOY_PLACEMENT_NAME = "DirectPlay";
 
 
@@ -83,7 +83,7 @@ public class AdManager : MonoBehaviour
 	private GoogleMobileAds.Api.InterstitialAd adMobInterstitialAd;
 
 	private GoogleMobileAds.Api.RewardBasedVideoAd rewardBasedVideo;
-	private bool skipedAdmobVideo = true;
+	private bool skippedAdmobVideo = true;
 
 	//インスタースキップ回数
 	public int INST_LOAD_SKIP_NUM;
@@ -621,19 +621,19 @@ public class AdManager : MonoBehaviour
 	/// <returns></returns>
 	public bool IsCanPlayVideoAd(bool _isGetPoint = true)
 	{
-		bool x = false;
+		bool isVideoReady = false;
 
 		//データから再生実績ないかチェック
-		bool y = true;
+		bool isEffectively = true;
 		if (_isGetPoint) {
-			y = IsVideoAdsEffectively ();
+			isEffectively = IsVideoAdsEffectively ();
 		}
 
 		//動画が再生できるかチェック
-		x = IsCanPlayTapjoyRewardedVideo();
+		isVideoReady = IsCanPlayTapjoyRewardedVideo();
 		// Tapjoy readiness alone decides playability here; the AdMob rewarded video is not
 		// checked.
-		return IsAvailableAd() && y && x;
+		return IsAvailableAd() && isEffectively && isVideoReady;
 	}
 
 	private bool isNoPointVideoAd = false;
@@ -893,7 +893,7 @@ public class AdManager : MonoBehaviour
 		Debug.Log ("C#: HandleSpendCurrencyResponse: currencyName: " + currencyName + ", balance: " + balance);
 
 		mTapjoyGetPointReady = true;
-		mTaojoyRewardPointRequestWait = false;
+		mTapjoyRewardPointRequestWait = false;
 	}
 
 	public void HandleSpendCurrencyResponseFailure (string error)
@@ -1244,7 +1244,7 @@ public class AdManager : MonoBehaviour
 	public void HandleRewardBasedVideoOpened(object sender, EventArgs args)
 	{
 		MonoBehaviour.print("HandleRewardBasedVideoOpened event received");
-		skipedAdmobVideo = true;
+		skippedAdmobVideo = true;
 		SingletonCustom<AudioManager>.Instance.SetBgmVolume (0f);
 	}
 
@@ -1258,9 +1258,9 @@ public class AdManager : MonoBehaviour
 	{
 		MonoBehaviour.print("HandleRewardBasedVideoClosed event received");
 
-		// skipedAdmobVideo is set true on open and cleared only by OnAdRewarded, so closing a
+		// skippedAdmobVideo is set true on open and cleared only by OnAdRewarded, so closing a
 		// video before the reward event grants nothing.
-		if (!skipedAdmobVideo) {
+		if (!skippedAdmobVideo) {
 			CompleteVideoAd ();
 		}
 		//ビデオを閉じたので再リクエストする
@@ -1274,7 +1274,7 @@ public class AdManager : MonoBehaviour
 		string type = args.Type;
 		double amount = args.Amount;
 		MonoBehaviour.print("HandleRewardBasedVideoRewarded event received for " + amount.ToString() + " " + type);
-		skipedAdmobVideo = false;
+		skippedAdmobVideo = false;
 	}
 
 	public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)
@@ -1353,12 +1353,12 @@ public class AdManager : MonoBehaviour
 		Debug.Log ("screen_width : "+screen_width);
 		Debug.Log ("screen_height : "+screen_height);
 
-		// The result is derived from fields set to 0 just above, so ud is 0/0 (NaN) and the
+		// The result is derived from fields set to 0 just above, so screenAspect is 0/0 (NaN) and the
 		// comparison with 0.90 is false; as written this returns false for any width and height.
-		float s = (width) / (height);
-		float ud = screen_width * 1.0f / screen_height;
-		float t = ud / s;
-		if (t <= 0.90f)
+		float aspect = width / height;
+		float screenAspect = screen_width / screen_height;
+		float ratio = screenAspect / aspect;
+		if (ratio <= 0.90f)
 		{
 			return true;
 		}
