@@ -72,7 +72,7 @@ public class Challenge_EditStageManager : SingletonCustom<Challenge_EditStageMan
 	{
 		if(_no < 20)//ゴールは生成せず
 		{
-			mStageObjTemp = Instantiate(mStageObjPref.GetStageObjList()[_no],GetGridPos(_h,_v),Quaternion.identity)as StageEdit_Obj;
+			mStageObjTemp = Instantiate(mStageObjPref.GetStageObjList()[_no],GetGridPos(_h,_v),Quaternion.identity);
 			mStageObjTemp.Init(_no,_colorNo,_stageVersion);
 
 			mStageObjTemp.transform.parent = mStage.transform;
@@ -168,7 +168,7 @@ public class Challenge_EditStageManager : SingletonCustom<Challenge_EditStageMan
 	{
 		if(_no < 20)//ゴールは生成せず
 		{
-			mStageObjTemp = Instantiate(mStageObjPref.GetEditStageObjList()[_no],GetGridPos(_h,_v),Quaternion.identity)as StageEdit_Obj;
+			mStageObjTemp = Instantiate(mStageObjPref.GetEditStageObjList()[_no],GetGridPos(_h,_v),Quaternion.identity);
 			mStageObjTemp.Init(_no,_colorNo,_stageVersion);
 
 			mStageObjTemp.transform.parent = mShareStageCreateAnchor.transform;

@@ -99,7 +99,7 @@ public class EditSelect_Stage : MonoBehaviour
 		// Object numbers 20 and up are goals and are never drawn in the preview.
 		if(_no < 20)//ゴールは生成せず
 		{
-			mStageObjTemp = Instantiate(mStageObjPref.GetEditStageObjList()[_no],GetGridPos(_h,_v),Quaternion.identity)as StageEdit_Obj;
+			mStageObjTemp = Instantiate(mStageObjPref.GetEditStageObjList()[_no],GetGridPos(_h,_v),Quaternion.identity);
 			mStageObjTemp.Init(_no,_colorNo,_stageVersion);
 
 			mStageObjTemp.transform.parent = mCreateAnchor.transform;
@@ -172,7 +172,7 @@ public class EditSelect_Stage : MonoBehaviour
 			mClearRate.text = "0％";
 		}
 		else{
-			mClearRate.text = ((float)_clearNum/(float)_playNum*100.0f).ToString("F2")+"％";
+			mClearRate.text = ((float)_clearNum/_playNum*100.0f).ToString("F2")+"％";
 		}
 	
 		if(_recommend >= MAX_NUM_HEART)

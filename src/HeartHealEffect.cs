@@ -88,7 +88,7 @@ public class HeartHealEffect : MonoBehaviour {
 
         for (int i = 0; i < mMoveVec.Length; i++)
         {
-            mHealEffect[i] = Instantiate(mHealEffectPref, mHealEffectAnchor.position + CalcManager.mCalcVector3, Quaternion.identity) as ParticleSystem;
+            mHealEffect[i] = Instantiate(mHealEffectPref, mHealEffectAnchor.position + CalcManager.mCalcVector3, Quaternion.identity);
 
             mHealEffect[i].transform.parent = mHealEffectAnchor;
         }

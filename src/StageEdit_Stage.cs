@@ -47,7 +47,7 @@ public class StageEdit_Stage : MonoBehaviour
 	public void ObjSlide()
 	{
 		mSlidePos = mCreatePos.transform.position;
-		mSlideObj = Instantiate(GetStageObjPref()[mSelectNo],mSlidePos,Quaternion.identity) as StageEdit_Obj;
+		mSlideObj = Instantiate(GetStageObjPref()[mSelectNo],mSlidePos,Quaternion.identity);
 		mSlideObj.transform.parent = mCreatePos.transform;
 		mSlideObj.Init(mSelectNo,0,0);
 		for(int ii = 0;ii < mObjManager.GetRotNo(mSelectNo);ii++)
