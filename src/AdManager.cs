@@ -948,10 +948,7 @@ public class AdManager : MonoBehaviour
 		// Create a 320x50 banner at the bottom of the screen.
 		if (adMobBannerView == null)
 		{
-			string adUnitId	= ADMOB_BANNER_ID;
-
-
-			adMobBannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+			adMobBannerView = new BannerView(ADMOB_BANNER_ID, AdSize.Banner, AdPosition.Bottom);
 		}
 
 		// Create an empty ad request.
@@ -1027,14 +1024,11 @@ public class AdManager : MonoBehaviour
   	/// </summary>
   	private void AdMobRequestInterstitial()
   	{
-  		string adUnitId = ADMOB_INST_ID;
-
   		// Initialize an InterstitialAd.
-  		adMobInterstitialAd = new InterstitialAd(adUnitId);
+  		adMobInterstitialAd = new InterstitialAd(ADMOB_INST_ID);
 
   		// Create an empty ad request.
-		AdRequest.Builder builder = new AdRequest.Builder ();
-  		AdRequest request = builder.Build();
+  		AdRequest request = new AdRequest.Builder().Build();
 
   		// Load the interstitial with the request.
   		adMobInterstitialAd.LoadAd(request);
@@ -1208,14 +1202,12 @@ public class AdManager : MonoBehaviour
 
 	private void RequestAdmobRewardedVideo()
 	{
-		string adUnitId	= ADMOB_VIDEO_ID;
 		// create our request used to load the ad.
-		AdRequest.Builder builder = new AdRequest.Builder ();
-		AdRequest request = builder.Build ();
+		AdRequest request = new AdRequest.Builder ().Build ();
 
 		// load the rewarded video ad with our request
 
-		rewardBasedVideo.LoadAd(request, adUnitId);
+		rewardBasedVideo.LoadAd(request, ADMOB_VIDEO_ID);
 	}
 
 	public void PlayAdmobRewardedVideo()
@@ -1271,9 +1263,7 @@ public class AdManager : MonoBehaviour
 
 	public void HandleRewardBasedVideoRewarded(object sender, Reward args)
 	{
-		string type = args.Type;
-		double amount = args.Amount;
-		MonoBehaviour.print("HandleRewardBasedVideoRewarded event received for " + amount.ToString() + " " + type);
+		MonoBehaviour.print("HandleRewardBasedVideoRewarded event received for " + args.Amount.ToString() + " " + args.Type);
 		skippedAdmobVideo = false;
 	}
 
@@ -1373,9 +1363,6 @@ public class AdManager : MonoBehaviour
 
 	public bool IsiPhoneX()
 	{
-		int disp_width = 0;
-		int disp_height = 0;
-
 		return false;
 
 	}
