@@ -11,8 +11,8 @@ public class EditObj_BoxLight : MonoBehaviour
     private Vector3 maxBounds;
     private Vector2 point;
     private Vector2 tolerance;
-    private bool x;
-    private bool y;
+    private bool insideX;
+    private bool insideY;
 
 
 	// Use this for initialization
@@ -51,10 +51,10 @@ public class EditObj_BoxLight : MonoBehaviour
           tolerance.x = (maxBounds.x - minBounds.x) / 4;
           tolerance.y = (maxBounds.y - minBounds.y) / 4;
 
-          x = CheckBetween(point.x, minBounds.x, maxBounds.x, tolerance.x);
-          y = CheckBetween(point.y, minBounds.y, maxBounds.y, tolerance.y);
+          insideX = CheckBetween(point.x, minBounds.x, maxBounds.x, tolerance.x);
+          insideY = CheckBetween(point.y, minBounds.y, maxBounds.y, tolerance.y);
 
-          if (x && y)
+          if (insideX && insideY)
           { 
             // Moves 80% of the way back to the position stored in the last FixedUpdate, then
             // reverses the velocity and raises it by 1%. The break limits this to one push-back

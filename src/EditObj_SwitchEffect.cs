@@ -15,12 +15,12 @@ public class EditObj_SwitchEffect : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-        ParticleSystem mEfecParticle = this.GetComponent<ParticleSystem>();
+        ParticleSystem effectParticle = this.GetComponent<ParticleSystem>();
 
-        if (mEfecParticle == null) return;
+        if (effectParticle == null) return;
 
         // Particle colour comes from the switch's colour number. Without a ParticleSystem nothing
         // changes.
-        mEfecParticle.startColor = StageEditDataManager.EFFECT_COLOR[mSwitch.GetColorNo()];
+        effectParticle.startColor = StageEditDataManager.EFFECT_COLOR[mSwitch.GetColorNo()];
 	}
 }
