@@ -28,11 +28,6 @@ public class EditObj_Stage : MonoBehaviour
          new Color(020 / 255.0f, 160 / 255.0f, 150 / 255.0f, 255 / 255.0f)  //白
       };
 
-	public EditObj_Stage ()
-    {
-        
-    }
-
     public void ColorUpdate(int _no)
     {
         tk2dSprite[] sprites = GetComponentsInChildren<tk2dSprite>();
